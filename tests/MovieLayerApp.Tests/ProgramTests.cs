@@ -76,6 +76,16 @@ namespace MovieLayerApp.Tests
         }
 
         [Fact]
+        public void SearchShowsOnlyTheMatchingMovie()
+        {
+            string output = Run(AddTwo + "3\nHeat\n3\nMovie\n6\n");
+
+            Assert.Contains("Movie found:Heat\nMovie Details\n2 Heat Crime 1995\n", output);
+            Assert.DoesNotContain("Inception", output);
+            Assert.Equal(2, output.Split("Movie found").Length);
+        }
+
+        [Fact]
         public void EmptyMovieFileGivesAnEmptyListThatTakesMovies()
         {
             File.WriteAllText(Path.Combine(folder, "movie.txt"), "");

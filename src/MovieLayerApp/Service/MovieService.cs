@@ -46,7 +46,7 @@ namespace MovieLayerApp.Service
         public void Search()
         {
             string search = Console.ReadLine().Trim();
-            string[] lines = System.IO.File.ReadAllLines("movie.txt");
+            var lines = store.Take(Count()).Select(m => m.Id + " " + m.Name + " " + m.Genre + " " + m.Year);
             foreach (var line in lines)
             {
                 if (line.Contains(search))
