@@ -23,7 +23,16 @@ namespace MovieLayerApp
         }
         public static void Option()
         {
-            int a = int.Parse(Console.ReadLine());
+            int a;
+            try
+            {
+                a = int.Parse(Console.ReadLine());
+            }
+            catch (FormatException)
+            {
+                StartMethod();
+                return;
+            }
             switch (a)
             {
                 case 1:
@@ -56,13 +65,21 @@ namespace MovieLayerApp
         private static void Add()
         {
             Console.Write("Enter movie Id:");
-            int id=Convert.ToInt32(Console.ReadLine());
+            int id;
+            if (!int.TryParse(Console.ReadLine(), out id))
+            {
+                return;
+            }
             Console.Write("Enter movie Name:");
             string name = Console.ReadLine();
             Console.Write("Enter movie genere:");
             string genre=Console.ReadLine();
             Console.Write("Enter movie year:");
-            int year=Convert.ToInt32(Console.ReadLine());
+            int year;
+            if (!int.TryParse(Console.ReadLine(), out year))
+            {
+                return;
+            }
             Movie m= new Movie(id,name, genre, year);
             ms.Add(m);
 
