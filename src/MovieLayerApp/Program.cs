@@ -28,7 +28,7 @@ namespace MovieLayerApp
             {
                 a = int.Parse(Console.ReadLine());
             }
-            catch (FormatException)
+            catch (Exception e) when (e is FormatException || e is OverflowException)
             {
                 StartMethod();
                 return;

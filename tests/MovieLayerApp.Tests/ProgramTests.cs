@@ -49,7 +49,7 @@ namespace MovieLayerApp.Tests
         [Fact]
         public void TextWhereANumberIsAskedShowsTheMenuAgainAndAddsNothing()
         {
-            string output = Run("\nabc\n2\nAlien\n2\n3\nAlien\nSciFi\nlate\n" + AddTwo + "1\n6\n");
+            string output = Run("\nabc\n99999999999\n2\nAlien\n2\n3\nAlien\nSciFi\nlate\n" + AddTwo + "1\n6\n");
 
             Assert.Contains("6.Exit\n\n1 Inception SciFi 2010 \n2 Heat Crime 1995 \nSelect", output);
         }
