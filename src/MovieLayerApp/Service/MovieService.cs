@@ -12,9 +12,9 @@ namespace MovieLayerApp.Service
     {
         
 
-        static int ArrayList = Convert.ToInt32(ConfigurationManager.AppSettings["ArrayList"]);
-        string s2 = ConfigurationManager.AppSettings["CsvPath"];
-        Movie[] store = new Movie[ArrayList];
+        static int StoreSize = Convert.ToInt32(ConfigurationManager.AppSettings["ArrayList"]);
+        string csvPath = ConfigurationManager.AppSettings["CsvPath"];
+        Movie[] store = new Movie[StoreSize];
 
         public MovieService()
         {
@@ -60,7 +60,7 @@ namespace MovieLayerApp.Service
 
         public void GetCsv()
         {
-            using (var stream = new StreamWriter(s2, true))
+            using (var stream = new StreamWriter(csvPath, true))
             {
                 for (int i = 0; i < Count(); i++)
                 {
@@ -97,7 +97,7 @@ namespace MovieLayerApp.Service
         
         public void ClearAll()
         {
-            store = new Movie[ArrayList];
+            store = new Movie[StoreSize];
             SaveStore();
         }
         public int Count()
