@@ -74,7 +74,6 @@ namespace MovieLayerApp.Service
 
             if (store.Length > pos)
             {
-                store[pos] = new Movie();
                 store[pos] = m;
                 SaveStore();
             }
