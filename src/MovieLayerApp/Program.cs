@@ -23,17 +23,17 @@ namespace MovieLayerApp
         }
         public static void Option()
         {
-            int a;
+            int choice;
             try
             {
-                a = int.Parse(Console.ReadLine());
+                choice = int.Parse(Console.ReadLine());
             }
             catch (Exception e) when (e is FormatException || e is OverflowException)
             {
                 StartMethod();
                 return;
             }
-            switch (a)
+            switch (choice)
             {
                 case 1:
                     Display();
@@ -87,16 +87,16 @@ namespace MovieLayerApp
 
         private static void Display()
         {
-            Movie[] x = ms.Get();
+            Movie[] movies = ms.Get();
 
-            for (int i = 0; i < x.Length; i++)
+            for (int i = 0; i < movies.Length; i++)
             {
-                if (x[i] == null)
+                if (movies[i] == null)
                 {
                     return;
                 }
 
-                Console.WriteLine(x[i].Id +" "+ x[i].Name +" "+ x[i].Genre  +" "+  x[i].Year+" ");
+                Console.WriteLine(movies[i].Id +" "+ movies[i].Name +" "+ movies[i].Genre  +" "+  movies[i].Year+" ");
                
             }
         }
